@@ -177,11 +177,6 @@ namespace StackOverflow
             get { return Program.resultBytes; }
         }
 
-        internal static BigInteger ResultValue
-        {
-            get { return Program.resultValue; }
-        }
-
         /// <summary>
         /// Union of Succ, Zero and Invalid. Zero and Invalid are shared singletons, so the IsZero
         /// and IsInvalid checks match on type, not on identity.

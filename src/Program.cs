@@ -14,7 +14,6 @@ namespace StackOverflow
         internal static BigInteger result;
         internal static PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit> lineFormat;
         internal static byte[] resultBytes;
-        internal static BigInteger resultValue;
 
         /// <summary>
         /// Computes message^exponent mod modulus with Peano arithmetic, then prints the resulting
@@ -34,10 +33,9 @@ namespace StackOverflow
             // TextWriter given below.
             lineFormat = new PrintfFormat<FSharpFunc<string, Unit>, TextWriter, Unit, Unit, string>("%s");
             FSharpFunc<string, Unit> printLine = PrintfModule.PrintFormatLineToTextWriter(Console.Out, Peano.LineFormat);
-            resultValue = Peano.Result;
             // The arguments mean unsigned and big-endian: no sign byte is added, and the most
             // significant byte comes first, matching reading order for text.
-            resultBytes = resultValue.ToByteArray(true, true);
+            resultBytes = Peano.Result.ToByteArray(true, true);
             printLine.Invoke(Encoding.UTF8.GetString(Peano.ResultBytes));
         }
     }
