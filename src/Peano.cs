@@ -230,20 +230,15 @@ namespace StackOverflow
             {
                 get
                 {
-                    int result;
                     if (this is InvalidCase)
                     {
-                        result = 2;
+                        return 2;
                     }
-                    else if (this is ZeroCase)
+                    if (this is ZeroCase)
                     {
-                        result = 1;
+                        return 1;
                     }
-                    else
-                    {
-                        result = 0;
-                    }
-                    return result;
+                    return 0;
                 }
             }
 
