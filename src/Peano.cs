@@ -318,7 +318,7 @@ namespace StackOverflow
 
             public bool Equals(Nat other)
             {
-                return Equals((object)other, LanguagePrimitives.GenericEqualityComparer);
+                return Equals(other, LanguagePrimitives.GenericEqualityComparer);
             }
 
             public sealed override bool Equals(object other)
